@@ -1,0 +1,7 @@
+namespace WpfApp1
+{
+    class TextVo
+    {
+        public string text { get; set; }
+    }
+}
