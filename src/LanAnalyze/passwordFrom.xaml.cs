@@ -140,6 +140,7 @@ namespace LanAnalyze
         /// <param name="e"></param>
         private void FreeMouseEnter(object sender, MouseEventArgs e)
         {
+            this.Cursor = Cursors.Hand;
         }
 
         /// <summary>
@@ -163,6 +164,7 @@ namespace LanAnalyze
         /// <param name="e"></param>
         private void FreeMouseOut(object sender, MouseEventArgs e)
         {
+            this.Cursor = Cursors.Arrow;
         }
 
         /// <summary>
