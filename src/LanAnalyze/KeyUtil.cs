@@ -1,3 +1,4 @@
+using System;
 using Newtonsoft.Json.Linq;
 
 namespace LanAnalyze
@@ -10,13 +11,20 @@ namespace LanAnalyze
             string response = DogWindow.HttpGet(url);
             if (!string.IsNullOrEmpty(response))
             {
-                JObject json = JObject.Parse(response);
-                string code = json["code"].ToString();
-                string msg = json["message"].ToString();
-                string keyVal = json["result"].ToString();
-                if (code.Equals("200"))
+                try
                 {
-                    return keyVal;
+                    JObject json = JObject.Parse(response);
+                    string code = json["code"].ToString();
+                    string msg = json["message"].ToString();
+                    string keyVal = json["result"].ToString();
+                    if (code.Equals("200"))
+                    {
+                        return keyVal;
+                    }
+                }
+                catch (Exception)
+                {
+                    // 返回数据不是预期的JSON, 视为未获取到密钥
                 }
             }
 
@@ -29,13 +37,20 @@ namespace LanAnalyze
             string response = DogWindow.HttpGet(url);
             if (!string.IsNullOrEmpty(response))
             {
-                JObject json = JObject.Parse(response);
-                string code = json["code"].ToString();
-                string msg = json["message"].ToString();
-                string keyVal = json["result"].ToString();
-                if (code.Equals("200"))
+                try
                 {
-                    return keyVal;
+                    JObject json = JObject.Parse(response);
+                    string code = json["code"].ToString();
+                    string msg = json["message"].ToString();
+                    string keyVal = json["result"].ToString();
+                    if (code.Equals("200"))
+                    {
+                        return keyVal;
+                    }
+                }
+                catch (Exception)
+                {
+                    // 返回数据不是预期的JSON, 视为未获取到密钥
                 }
             }
 
@@ -52,13 +67,20 @@ namespace LanAnalyze
             string response = DogWindow.HttpGet(url);
             if (!string.IsNullOrEmpty(response))
             {
-                JObject json = JObject.Parse(response);
-                string code = json["code"].ToString();
-                string msg = json["message"].ToString();
-                string keyVal = json["result"].ToString();
-                if (code.Equals("200"))
+                try
                 {
-                    return keyVal;
+                    JObject json = JObject.Parse(response);
+                    string code = json["code"].ToString();
+                    string msg = json["message"].ToString();
+                    string keyVal = json["result"].ToString();
+                    if (code.Equals("200"))
+                    {
+                        return keyVal;
+                    }
+                }
+                catch (Exception)
+                {
+                    // 返回数据不是预期的JSON, 视为未获取到密钥
                 }
             }
 
@@ -75,13 +97,20 @@ namespace LanAnalyze
             string response = DogWindow.HttpGet(url);
             if (!string.IsNullOrEmpty(response))
             {
-                JObject json = JObject.Parse(response);
-                string code = json["code"].ToString();
-                string msg = json["message"].ToString();
-                string keyVal = json["result"].ToString();
-                if (code.Equals("200"))
+                try
                 {
-                    return keyVal;
+                    JObject json = JObject.Parse(response);
+                    string code = json["code"].ToString();
+                    string msg = json["message"].ToString();
+                    string keyVal = json["result"].ToString();
+                    if (code.Equals("200"))
+                    {
+                        return keyVal;
+                    }
+                }
+                catch (Exception)
+                {
+                    // 返回数据不是预期的JSON, 视为未获取到密钥
                 }
             }
 
@@ -98,13 +127,20 @@ namespace LanAnalyze
             string response = DogWindow.HttpGet(url);
             if (!string.IsNullOrEmpty(response))
             {
-                JObject json = JObject.Parse(response);
-                string code = json["code"].ToString();
-                string msg = json["message"].ToString();
-                string keyVal = json["result"].ToString();
-                if (code.Equals("200"))
+                try
                 {
-                    return keyVal;
+                    JObject json = JObject.Parse(response);
+                    string code = json["code"].ToString();
+                    string msg = json["message"].ToString();
+                    string keyVal = json["result"].ToString();
+                    if (code.Equals("200"))
+                    {
+                        return keyVal;
+                    }
+                }
+                catch (Exception)
+                {
+                    // 返回数据不是预期的JSON, 视为未获取到密钥
                 }
             }
             return "";
@@ -120,13 +156,20 @@ namespace LanAnalyze
             string response = DogWindow.HttpGet(url);
             if (!string.IsNullOrEmpty(response))
             {
-                JObject json = JObject.Parse(response);
-                string code = json["code"].ToString();
-                string msg = json["message"].ToString();
-                string keyVal = json["result"].ToString();
-                if (code.Equals("200"))
+                try
                 {
-                    return keyVal;
+                    JObject json = JObject.Parse(response);
+                    string code = json["code"].ToString();
+                    string msg = json["message"].ToString();
+                    string keyVal = json["result"].ToString();
+                    if (code.Equals("200"))
+                    {
+                        return keyVal;
+                    }
+                }
+                catch (Exception)
+                {
+                    // 返回数据不是预期的JSON, 视为未获取到密钥
                 }
             }
             return "";
@@ -142,13 +185,20 @@ namespace LanAnalyze
             string response = DogWindow.HttpGet(url);
             if (!string.IsNullOrEmpty(response))
             {
-                JObject json = JObject.Parse(response);
-                string code = json["code"].ToString();
-                string msg = json["message"].ToString();
-                string keyVal = json["result"].ToString();
-                if (code.Equals("200"))
+                try
                 {
-                    return keyVal;
+                    JObject json = JObject.Parse(response);
+                    string code = json["code"].ToString();
+                    string msg = json["message"].ToString();
+                    string keyVal = json["result"].ToString();
+                    if (code.Equals("200"))
+                    {
+                        return keyVal;
+                    }
+                }
+                catch (Exception)
+                {
+                    // 返回数据不是预期的JSON, 视为未获取到密钥
                 }
             }
             return "";
@@ -164,13 +214,20 @@ namespace LanAnalyze
             string response = DogWindow.HttpGet(url);
             if (!string.IsNullOrEmpty(response))
             {
-                JObject json = JObject.Parse(response);
-                string code = json["code"].ToString();
-                string msg = json["message"].ToString();
-                string keyVal = json["result"].ToString();
-                if (code.Equals("200"))
+                try
                 {
-                    return keyVal;
+                    JObject json = JObject.Parse(response);
+                    string code = json["code"].ToString();
+                    string msg = json["message"].ToString();
+                    string keyVal = json["result"].ToString();
+                    if (code.Equals("200"))
+                    {
+                        return keyVal;
+                    }
+                }
+                catch (Exception)
+                {
+                    // 返回数据不是预期的JSON, 视为未获取到密钥
                 }
             }
             return "";
@@ -186,13 +243,20 @@ namespace LanAnalyze
             string response = DogWindow.HttpGet(url);
             if (!string.IsNullOrEmpty(response))
             {
-                JObject json = JObject.Parse(response);
-                string code = json["code"].ToString();
-                string msg = json["message"].ToString();
-                string keyVal = json["result"].ToString();
-                if (code.Equals("200"))
+                try
                 {
-                    return keyVal;
+                    JObject json = JObject.Parse(response);
+                    string code = json["code"].ToString();
+                    string msg = json["message"].ToString();
+                    string keyVal = json["result"].ToString();
+                    if (code.Equals("200"))
+                    {
+                        return keyVal;
+                    }
+                }
+                catch (Exception)
+                {
+                    // 返回数据不是预期的JSON, 视为未获取到密钥
                 }
             }
             return "";
