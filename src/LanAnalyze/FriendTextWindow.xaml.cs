@@ -34,8 +34,8 @@ namespace LanAnalyze
             if (word) param += "&c=d";
             bool mine = (bool)MineCheckBox.IsChecked;
             if (mine) param += "&c=e";
-            bool iternet = (bool)InternetCheckBox.IsChecked;
-            if (iternet) param += "&c=f";
+            bool internet = (bool)InternetCheckBox.IsChecked;
+            if (internet) param += "&c=f";
             bool other = (bool)OtherCheckBox.IsChecked;
             if (other) param += "&c=g";
             bool film = (bool)FilmCheckBox.IsChecked;
@@ -59,8 +59,8 @@ namespace LanAnalyze
             try
             {
                 // 结果是JSON格式的
-                string jSoN = Sender.Get(url);
-                JObject jGet = JObject.Parse(jSoN);
+                string json = Sender.Get(url);
+                JObject jGet = JObject.Parse(json);
                 string hitokoto = jGet["hitokoto"].ToString();
                 string from = jGet["from"].ToString();
                 QuestionText.Text = hitokoto + "\n\t\t\t ——" + from;

@@ -61,7 +61,7 @@ namespace LanAnalyze
         /// 获取图灵智能聊天机器人的ApiKey
         /// </summary>
         /// <returns></returns>
-        public static string geTulinApiKey()
+        public static string getTulinApiKey()
         {
             string url = AllaVelConstants.SERVER_URL + "/key/queryByName" + "?keyName=TULIN_API_KEY" + "&token=" + AllaVelConstants.APP_TOKEN;
             string response = DogWindow.HttpGet(url);
@@ -121,7 +121,7 @@ namespace LanAnalyze
         /// 获取阿凡达api笑话key
         /// </summary>
         /// <returns></returns>
-        public static string getAfandaJokenApiKey()
+        public static string getAfandaJokeApiKey()
         {
             string url = AllaVelConstants.SERVER_URL + "/key/queryByName" + "?keyName=AFANDA_JOKE_KEY" + "&token=" + AllaVelConstants.APP_TOKEN;
             string response = DogWindow.HttpGet(url);
@@ -205,7 +205,7 @@ namespace LanAnalyze
         }
 
         /// <summary>
-        /// 获取天行情话keyKey
+        /// 获取天行情话key
         /// </summary>
         /// <returns></returns>
         public static string getTianXinNoteApiKey()

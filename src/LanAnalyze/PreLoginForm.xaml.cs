@@ -68,12 +68,12 @@ namespace LanAnalyze
             string appSecret = this.AppSecret.Text;
             string apiKey = this.ApiKey.Text;
 
-            string currentDiractory = Directory.GetCurrentDirectory();
-            string[] usernameAndPassword = { appKey ,appSecret ,apiKey };
+            string currentDirectory = Directory.GetCurrentDirectory();
+            string[] keys = { appKey ,appSecret ,apiKey };
 
-            using (StreamWriter sw = new StreamWriter(currentDiractory + @"/config.txt"))
+            using (StreamWriter sw = new StreamWriter(currentDirectory + @"/config.txt"))
             {
-                foreach (string s in usernameAndPassword)
+                foreach (string s in keys)
                 {
                     //将数组中的内容每行写入文件中
                     sw.WriteLine(s);
@@ -86,19 +86,19 @@ namespace LanAnalyze
         /// </summary>
         private void InitUserData()
         {
-            string currentDiractory = Directory.GetCurrentDirectory();
-            string path = currentDiractory + @"/config.txt";
+            string currentDirectory = Directory.GetCurrentDirectory();
+            string path = currentDirectory + @"/config.txt";
             if (File.Exists(path))
             {
                 string str = "";
-                int correctIndex = 1;
+                int lineIndex = 1;
                 SortedList sortedList = new SortedList();
                 using (StreamReader sr = new StreamReader(path))
                 {
                     while ((str = sr.ReadLine()) != null)
                     {
-                        sortedList.Add(correctIndex, str);
-                        correctIndex++;
+                        sortedList.Add(lineIndex, str);
+                        lineIndex++;
                     }
                 }
                 if (sortedList.Count >= 3)
@@ -117,8 +117,8 @@ namespace LanAnalyze
         {
             ArrayList configArray = new ArrayList();
 
-            string currentDiractory = Directory.GetCurrentDirectory();
-            string path = currentDiractory + @"/config.txt";
+            string currentDirectory = Directory.GetCurrentDirectory();
+            string path = currentDirectory + @"/config.txt";
             if (File.Exists(path))
             {
                 string str = "";

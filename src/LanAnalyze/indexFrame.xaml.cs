@@ -57,8 +57,8 @@ namespace LanAnalyze
         /// <param name="e"></param>
         private void Emotion(object sender,RoutedEventArgs e)
         {
-            EmotionAnalize emotionAlize = new EmotionAnalize();
-            emotionAlize.Show();
+            EmotionAnalize emotionAnalize = new EmotionAnalize();
+            emotionAnalize.Show();
             return;
         }
 

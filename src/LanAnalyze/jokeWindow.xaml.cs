@@ -19,9 +19,9 @@ namespace LanAnalyze
 
         private void JokeTextEvent(object sender, RoutedEventArgs e)
         {
-            string jokenKey = KeyUtil.getAfandaJokenApiKey();
+            string jokeKey = KeyUtil.getAfandaJokeApiKey();
             int rows = 5;
-            string url = AllaVelConstants.JOKE_URL + "?key=" + jokenKey + "&page=" + page.ToString() + "&rows=" + rows.ToString() + "&sort=asc&time=1418816972";
+            string url = AllaVelConstants.JOKE_URL + "?key=" + jokeKey + "&page=" + page.ToString() + "&rows=" + rows.ToString() + "&sort=asc&time=1418816972";
             try
             {
                 string response = Sender.Get(url);
@@ -49,8 +49,8 @@ namespace LanAnalyze
         private void NextEvent(object sender, RoutedEventArgs e)
         {
             this.page += 1;
-            string jokenKey = KeyUtil.getAfandaJokenApiKey();
-            string url = AllaVelConstants.JOKE_URL + "?key=" + jokenKey + "&page=" + page.ToString() + "&rows=5" + "&sort=asc&time=1418816972";
+            string jokeKey = KeyUtil.getAfandaJokeApiKey();
+            string url = AllaVelConstants.JOKE_URL + "?key=" + jokeKey + "&page=" + page.ToString() + "&rows=5" + "&sort=asc&time=1418816972";
             try
             {
                 string response = Sender.Get(url);

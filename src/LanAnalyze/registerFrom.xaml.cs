@@ -103,8 +103,8 @@ namespace LanAnalyze
         /// <param name="e"></param>
         private void GetCardPassDown(object sender,MouseButtonEventArgs e)
         {
-            GetCardPass GetCardPass = new GetCardPass();
-            GetCardPass.Show();
+            GetCardPass getCardPass = new GetCardPass();
+            getCardPass.Show();
             return;
         }
     }

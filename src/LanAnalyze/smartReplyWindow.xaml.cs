@@ -24,7 +24,7 @@ namespace LanAnalyze
             if (!string.IsNullOrEmpty(AllaVelConstants.APP_TOKEN))
             {
                 //获取apiKeys
-                apiKey = KeyUtil.geTulinApiKey();
+                apiKey = KeyUtil.getTulinApiKey();
             }
             else if(!string.IsNullOrEmpty(PreLoginForm.API_KEY))
             {

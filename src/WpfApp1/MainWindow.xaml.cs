@@ -61,8 +61,8 @@ namespace WpfApp1
                 var status = JObject.Parse(postResult);
                 var positive = status["items"][0]["positive_prob"];
                 var neg = status["items"][0]["negative_prob"];
-                var scOr = "积极得分：" + positive + ", 消极得分：" + neg + ", 满分为1";
-                score.Content = scOr;
+                var scoreText = "积极得分：" + positive + ", 消极得分：" + neg + ", 满分为1";
+                score.Content = scoreText;
                 var reply = "";
                 string apiKey = apiKeyText.Text;
                 var replyText = "{\"reqType\":0,\"perception\": {\"inputText\": {\"text\": " + JsonConvert.ToString(analysisStr) + "}},\"userInfo\": {\"apiKey\": " + JsonConvert.ToString(apiKey) + ",\"userId\": \"666\"}}";
