@@ -90,9 +90,8 @@ namespace LanAnalyze
             }
             catch (Exception ex)
             {
-                string errorMsg = ex.Message;
                 Log.ErrorLog(ex.Message);
-                MessageBox.Show(errorMsg + "数据转换异常, 请联系管理员处理!");
+                MessageBox.Show(ex.Message + "数据转换异常, 请联系管理员处理!");
             }
         }
 

@@ -83,13 +83,12 @@ namespace LanAnalyze
                 // 更新进度条
                 EmotionProgressBar.Minimum = 0;
                 EmotionProgressBar.Maximum = 1;
-                EmotionProgressBar.Dispatcher.Invoke((Func<double>)(() => EmotionProgressBar.Value = pD));
+                EmotionProgressBar.Dispatcher.Invoke(() => EmotionProgressBar.Value = pD);
             }
             catch (Exception ex)
             {
-                string errorMsg = ex.Message;
                 Log.ErrorLog(ex.Message);
-                MessageBox.Show(errorMsg + "数据转换异常, 请联系管理员处理!");
+                MessageBox.Show(ex.Message + "数据转换异常, 请联系管理员处理!");
             }
         }
 

@@ -103,12 +103,9 @@ namespace LanAnalyze
                 }
                 if (sortedList.Count >= 3)
                 {
-                    object appKey = sortedList.GetByIndex(0);
-                    object appSecret = sortedList.GetByIndex(1);
-                    object apiKey = sortedList.GetByIndex(2);
-                    AppKey.Text = (string)appKey;
-                    AppSecret.Text = (string)appSecret;
-                    ApiKey.Text = (string)apiKey;
+                    AppKey.Text = (string)sortedList.GetByIndex(0);
+                    AppSecret.Text = (string)sortedList.GetByIndex(1);
+                    ApiKey.Text = (string)sortedList.GetByIndex(2);
                 }
             }
         }

@@ -34,7 +34,7 @@ namespace LanAnalyze
                     return;
                 }
                 string word = "";
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < rows; i++)
                 {
                     word = word + json["result"][i]["content"].ToString() + "\n\n";
                 }

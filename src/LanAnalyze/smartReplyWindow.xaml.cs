@@ -35,7 +35,7 @@ namespace LanAnalyze
             string url = "http://openapi.tuling123.com/openapi/api/v2";
             // 请求参数
 
-            string param = "{\"reqType\":"+0+","+
+            string param = "{\"reqType\":0," +
                                 "\"perception\": {\"inputText\": {" +
                                 "\"text\": " + JsonConvert.ToString(question) +
                             "}}," +
